@@ -88,14 +88,14 @@ namespace form{
 				g.SetOrigin(0, 0);
 
 				// Takes the highest building index with research in progress. sg stays -1 when
-				// none is found, and index 0 is never shown because the test is sg > 0.
+				// none is found, so index 0 is shown too.
 				int sg = -1;
 				for(int i = 0; i < GameForm.KentikuMax; i++){
 					if(GameForm.KentikuTimeKenkyu[i] > 0){
 						sg = i;
 					}
 				}
-				if(sg > 0){
+				if(sg >= 0){
 					int xx = view_.GetGameWidth() - 240 - view_.GetSideSoftWidth() + 80;
 					int yy = 60;
 					g.DrawScaledImage(GameForm.imgInterface0, xx + 9, yy, 151, 20, 0, 26, 240, 20);

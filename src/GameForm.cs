@@ -1,0 +1,96 @@
+using System.Linq;
+using form;
+using bririlin.unity.surface;
+
+namespace main{
+	/// <summary>
+	/// The game's state that the forms draw from, its images and its drawing helpers.
+	/// </summary>
+	public static class GameForm{
+		public const int KENTIKU_SIZE = 64;
+
+		public static int ModeMenu;
+		public static int ModeForm;
+		public static int[] MenuTime = new int[2];
+		public static int MenuSubY;
+		public static int[] MenuNew = new int[6];
+		public static int KeyAnimeT;
+		public static int FormX;
+		public static int FormY;
+		public static int FormPageMax;
+		public static int FormPageNow;
+		public static int StatusX;
+		public static int StatusY;
+		public static int[] List = new int[KENTIKU_SIZE];
+		public static int ListMax;
+
+		public static int KentikuMax;
+		public static string[] KentikuName = new string[KENTIKU_SIZE];
+		public static int[] KentikuEnabled = new int[KENTIKU_SIZE];
+		public static int[] KentikuFormX = new int[KENTIKU_SIZE];
+		public static int[] KentikuGraph = new int[KENTIKU_SIZE];
+		public static int[] KentikuPoint = new int[KENTIKU_SIZE];
+		public static short[] KentikuPointIndex = new short[KENTIKU_SIZE];
+		public static int[] KentikuZX = new int[KENTIKU_SIZE];
+		public static int[] KentikuZY = new int[KENTIKU_SIZE];
+		public static int[] KentikuHX = new int[KENTIKU_SIZE];
+		public static int[] KentikuHY = new int[KENTIKU_SIZE];
+		public static short[][] KentikuShort = Enumerable.Range(0, KENTIKU_SIZE).Select(i => new short[2]).ToArray();
+		public static int[] KentikuBillMax = new int[KENTIKU_SIZE];
+		public static int[] KaishaPListMax = new int[KENTIKU_SIZE];
+		public static int[] KentikuMode = new int[KENTIKU_SIZE];
+		public static int[] KentikuAisyo = new int[KENTIKU_SIZE];
+		public static int[] KentikuLevel = new int[KENTIKU_SIZE];
+		public static int[] KentikuTimeKenkyu = new int[KENTIKU_SIZE];
+		public static int KentikuMaxKenkyu = 120;
+
+		public static string[] KenkyuName = new string[4];
+		public static int[] KenkyuPoint = new int[4];
+		public static int KenkyuNoTime;
+		public static int KenkyuNoIndex;
+		public static long Shikin;
+		public static long TownKokudaka;
+		public static int[] TownRank = new int[1];
+
+		public static Image imgInterface0 = new Image("imgInterface0");
+		public static Image imgInterface2 = new Image("imgInterface2");
+		public static Image imgMain = new Image("imgMain");
+		public static Image imgDataIcon = new Image("imgDataIcon");
+		public static Image imgNum = new Image("imgNum");
+		public static Image imgSeason = new Image("imgSeason");
+		public static Image imgSeasonB = new Image("imgSeasonB");
+		public static Image[] imgRoad = new Image[]{new Image("imgRoad0"), new Image("imgRoad1")};
+		public static Image[] imgBill = Enumerable.Range(0, 31).Select(i => new Image("imgBill" + i)).ToArray();
+
+		/// <summary>
+		/// Draws value in the digits of imgNum, 9 pixels wide each, from row style: starting at x
+		/// for b = 0, ending at x for b = 1.
+		/// </summary>
+		public static void DrawYen(Graphics g, int x, int y, long value, int a, int b, int style = 0){
+			string s = value.ToString();
+			if(b == 1){
+				x -= 9 * s.Length;
+			}
+			for(int i = 0; i < s.Length; i++){
+				g.DrawImage(imgNum, x + 9 * i, y, 9 * (s[i] - '0'), MyFormBase.TYPE_TEST * style, 9, MyFormBase.TYPE_TEST);
+			}
+		}
+
+		public static void DrawBillSample(Graphics g, int x, int y, int i){
+		}
+
+		public static int KentikuHiyou_(int i){
+			return 0;
+		}
+
+		public static int KenkyuCost(int a, int i, int t){
+			return 0;
+		}
+
+		public static void DrawWindow(Graphics g, int w, int h, int size, string title){
+		}
+
+		public static void DrawBox(Graphics g, int x1, int y1, int x2, int y2){
+		}
+	}
+}

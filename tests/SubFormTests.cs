@@ -1,0 +1,113 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Xunit;
+using form;
+using main;
+using surface;
+using apdat;
+using bririlin.unity.surface;
+
+public class SubFormTests{
+	StringWriter frame_ = new StringWriter();
+	Graphics g_;
+	AppData apdat_ = new AppData();
+	SubForm subForm_;
+
+	public SubFormTests(){
+		// Each test starts from the game's initial state.
+		typeof(GameForm).TypeInitializer.Invoke(null, null);
+		g_ = new Graphics(frame_);
+		subForm_ = new SubForm(new GameView(240, 240), new Canvas(frame_), apdat_);
+	}
+
+	// Draws n frames as the host does and returns the last one's lines.
+	string[] Draw(int n){
+		for(int i = 0; i < n; i++){
+			frame_.GetStringBuilder().Clear();
+			subForm_.Draw(g_);
+		}
+		return frame_.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
+	}
+
+	void Bill(int i, string name, int tab){
+		GameForm.KentikuMax = Math.Max(GameForm.KentikuMax, i + 1);
+		GameForm.KentikuName[i] = name;
+		GameForm.KentikuEnabled[i] = 3;
+		GameForm.KentikuFormX[i] = tab;
+		GameForm.KentikuGraph[i] = 1;
+	}
+
+	[Fact]
+	public void CommandBarGrowsInWithItsButtonsAndCursor(){
+		GameForm.ModeMenu = 1;
+		GameForm.MenuSubY = 2;
+		GameForm.MenuNew[4] = 1;
+		apdat_.save_.ints[3] = 1;
+		int[] widths = new int[3];
+		string[] lines = null;
+		for(int f = 0; f < 3; f++){
+			lines = Draw(1);
+			widths[f] = int.Parse(lines.First(l => l.StartsWith("DrawScaledImage imgInterface0 7 29 ")).Split(' ')[4]);
+		}
+		Assert.Equal(new int[]{27, 55, 83}, widths);
+		string[] labels = new string[]{"建築", "行政", "経済", "情報", "地図", "ｼｽﾃﾑ"};
+		for(int i = 0; i < 6; i++){
+			Assert.Equal(i == 2, lines.Single(l => l.StartsWith("DrawString \"" + labels[i] + "\"")).EndsWith("rgb(242,241,239)"));
+			Assert.Single(GameView.Touches, t => t.Kind == 8 && t.Id == (12 << 16 | i));
+		}
+		Assert.Single(GameView.Touches, t => t.Kind == 4 && t.Id == 22);
+		// The badge of menu 4 only.
+		Assert.Equal("DrawImage imgMain 8 138 73 157 19 10", lines.Single(l => l.Contains(" 73 157 19 10 ")).Split(" rgb")[0]);
+		int strip = Array.FindIndex(lines, l => l.StartsWith("DrawScaledImage imgInterface0 7 "));
+		int lastStrip = Array.FindLastIndex(lines, l => l.StartsWith("DrawScaledImage imgInterface0 7 "));
+		Assert.True(Array.IndexOf(lines, "SetLinearFilterEnable False") < strip && lastStrip < Array.IndexOf(lines, "SetLinearFilterEnable True"));
+		// The cursor arrow beside the selected row.
+		Assert.Contains(lines, l => l.StartsWith("DrawImage imgMain 8") && l.Contains(" 88 66 0 16 10 "));
+	}
+
+	[Fact]
+	public void StatusBarShowsFiguresRankAndTheResearchBanner(){
+		CultureInfo.CurrentUICulture = new CultureInfo("ja-JP");
+		GameForm.ModeForm = 8;
+		GameForm.TownRank[0] = 5;
+		GameForm.TownKokudaka = 12;
+		Bill(0, "水田", 0);
+		Bill(1, "長屋", 1);
+		Bill(2, "寺", 2);
+		string[] lines = Draw(1);
+		Assert.Contains(lines, l => l.StartsWith("DrawString \"5位\""));
+		Assert.Contains(lines, l => l.StartsWith("DrawImage imgNum 58 226 9 30 9 10 "));
+		Assert.Contains(lines, l => l.StartsWith("DrawImage imgNum 67 226 18 30 9 10 "));
+		Assert.DoesNotContain(lines, l => l.Contains("研究\""));
+		GameForm.KentikuTimeKenkyu[0] = 10;
+		Assert.Contains(Draw(1), l => l.StartsWith("DrawString \"水田研究\""));
+		GameForm.KentikuTimeKenkyu[1] = 37;
+		GameForm.TownRank[0] = 150;
+		lines = Draw(1);
+		Assert.Contains(lines, l => l.StartsWith("DrawString \"長屋研究\""));
+		Assert.Contains(lines, l => l.StartsWith("DrawString \"30%\""));
+		Assert.Contains(lines, l => l.StartsWith("DrawString \"--位\""));
+		// The research panel of the main screen, its points ending at the column's right edge.
+		GameForm.ModeMenu = 1;
+		GameForm.ModeForm = 0;
+		GameForm.KenkyuName[3] = "文化";
+		GameForm.KenkyuPoint[3] = 8;
+		lines = Draw(1);
+		Assert.Contains(lines, l => l.StartsWith("DrawString \"文化\" 181 197 "));
+		Assert.Contains(lines, l => l.StartsWith("DrawImage imgNum 221 201 72 10 9 10 "));
+	}
+
+	[Fact]
+	public void SystemSubmenuOpensBesideTheCommandBarMovedUpToFit(){
+		GameForm.ModeMenu = 1;
+		GameForm.ModeForm = 6;
+		GameForm.MenuSubY = 5;
+		string[] lines = Draw(1);
+		Assert.StartsWith("FillRect 88 107 100 133 ", lines.First(l => l.StartsWith("FillRect")));
+		foreach(string item in new string[]{"セーブ", "設定変更", "遊び方", "ハイスコア", "ｹﾞｰﾑ終了"}){
+			Assert.Contains(lines, l => l.StartsWith("DrawString \"" + item + "\""));
+		}
+	}
+}
