@@ -25,6 +25,11 @@ for(int i = 0; i < names.Length; i++){
 	GameForm.KentikuPoint[i] = i;
 	GameForm.KentikuBillMax[i] = 5;
 	GameForm.KentikuLevel[i] = 1;
+	GameForm.KentikuAisyo[i] = i % 3;
+	GameForm.KentikuHiyou[i] = 300 * (i + 1);
+	GameForm.KentikuHX[i] = 60;
+	GameForm.KentikuHY[i] = 40;
+	GameForm.KentikuShort[i][1] = (short) (40 * i);
 	GameForm.List[i] = i;
 }
 GameForm.ListMax = names.Length;

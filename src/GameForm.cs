@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using form;
 using bririlin.unity.surface;
@@ -42,6 +43,7 @@ namespace main{
 		public static int[] KentikuAisyo = new int[KENTIKU_SIZE];
 		public static int[] KentikuLevel = new int[KENTIKU_SIZE];
 		public static int[] KentikuTimeKenkyu = new int[KENTIKU_SIZE];
+		public static int[] KentikuHiyou = new int[KENTIKU_SIZE];
 		public static int KentikuMaxKenkyu = 120;
 
 		public static string[] KenkyuName = new string[4];
@@ -76,11 +78,16 @@ namespace main{
 			}
 		}
 
+		/// <summary>
+		/// Draws building i's picture with its offset (KentikuZX, KentikuZY) from (x, y); a negative
+		/// graph code takes the picture of the code's negative.
+		/// </summary>
 		public static void DrawBillSample(Graphics g, int x, int y, int i){
+			g.DrawImage(imgBill[Math.Abs(KentikuGraph[i])], x + KentikuZX[i], y + KentikuZY[i], KentikuShort[i][0], KentikuShort[i][1], KentikuHX[i], KentikuHY[i]);
 		}
 
 		public static int KentikuHiyou_(int i){
-			return 0;
+			return KentikuHiyou[i];
 		}
 
 		public static int KenkyuCost(int a, int i, int t){

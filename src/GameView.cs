@@ -50,9 +50,12 @@ namespace surface{
 		}
 
 		/// <summary>
-		/// Draws frame of image at (x, y) and records a touch over it that sends key.
+		/// Draws frame of image, whose frames are squares in a row, at (x, y) and records a touch
+		/// over it that sends key.
 		/// </summary>
 		public static void AddTouch(Graphics g, int kind, int x, int y, Image image, int frame, int key, TouchOption option = null){
+			g.DrawImage(image, x, y, image.Height * frame, 0, image.Height, image.Height);
+			AddTouch(g, kind, x, y, image.Height, image.Height, key, option);
 		}
 	}
 }

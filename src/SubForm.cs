@@ -345,9 +345,9 @@ namespace form{
 				g.SetColor(211, 86, 0);
 				g.FillRect(mmx + (mw * 2 + 13) + 1, mmy - 24 + 46 + 2 + GameForm.FormPageNow * (mh * 3 + TYPE_TEST2) / (GameForm.FormPageMax + 1) + 1, 1, (mh * 3 + TYPE_TEST2) / (GameForm.FormPageMax + 1) - 2);
 
-				// Syncs scrollValue_ and select_ with the page and cursor whenever the page has
-				// changed or the cursor row still matches the stored selection.
-				if(GameForm.StatusY == (select_ - scrollValue_ * 2) / 2 || GameForm.FormPageNow != scrollValue_){
+				// Syncs scrollValue_ and select_ with the page and cursor whenever the page or the
+				// cursor row has changed.
+				if(GameForm.StatusY != (select_ - scrollValue_ * 2) / 2 || GameForm.FormPageNow != scrollValue_){
 					scrollValue_ = GameForm.FormPageNow;
 					select_ = GameForm.StatusY * 2 + scrollValue_ * 2 + GameForm.StatusX;
 				}

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Xunit;
 using form;
 using main;
@@ -15,9 +17,20 @@ public class SubFormTests{
 	AppData apdat_ = new AppData();
 	SubForm subForm_;
 
+	// The game's initial state, which each test starts from.
+	static Dictionary<FieldInfo, object> initial_ = typeof(GameForm).GetFields().Where(f => !f.IsLiteral).ToDictionary(f => f, f => Copy(f.GetValue(null)));
+
+	static object Copy(object value){
+		if(value is short[][] rows){
+			return rows.Select(r => (short[]) r.Clone()).ToArray();
+		}
+		return value is Array array ? array.Clone() : value;
+	}
+
 	public SubFormTests(){
-		// Each test starts from the game's initial state.
-		typeof(GameForm).TypeInitializer.Invoke(null, null);
+		foreach(KeyValuePair<FieldInfo, object> field in initial_){
+			field.Key.SetValue(null, Copy(field.Value));
+		}
 		g_ = new Graphics(frame_);
 		subForm_ = new SubForm(new GameView(240, 240), new Canvas(frame_), apdat_);
 	}
@@ -109,5 +122,51 @@ public class SubFormTests{
 		foreach(string item in new string[]{"セーブ", "設定変更", "遊び方", "ハイスコア", "ｹﾞｰﾑ終了"}){
 			Assert.Contains(lines, l => l.StartsWith("DrawString \"" + item + "\""));
 		}
+	}
+
+	[Fact]
+	public void BuildingListShowsTheTabsBuildingsByPage(){
+		GameForm.ModeForm = 1;
+		for(int i = 0; i < 11; i++){
+			Bill(i, "建物" + i, i < 10 ? 0 : 1);
+			GameForm.KentikuPoint[i] = i;
+			GameForm.KentikuBillMax[i] = 5;
+		}
+		GameForm.KentikuEnabled[3] = 2;
+		GameForm.KentikuGraph[1] = -5;
+		GameForm.KaishaPListMax[0] = 2;
+		GameForm.KentikuHiyou[2] = 1200;
+		GameForm.StatusY = 1;
+		string[] lines = Draw(3);
+		Assert.Equal(new int[]{0, 1, 2, 4, 5, 6, 7, 8, 9}, GameForm.List.Take(GameForm.ListMax));
+		// Three pages of scrolling: the 155 pixels of the thumb's track in thirds.
+		Assert.Equal(2, GameForm.FormPageMax);
+		Assert.Contains(lines, l => l.StartsWith("FillRect 191 53 3 51 rgb(150,71,0)"));
+		Assert.Contains(lines, l => l.StartsWith("DrawImage imgBill1 57 76 "));
+		Assert.Contains(lines, l => l.StartsWith("DrawImage imgBill5 126 76 "));
+		// Five left of building 0, two of them built.
+		Assert.Contains(lines, l => l.StartsWith("DrawImage imgNum 107 91 27 0 9 10 "));
+		Assert.Contains(lines, l => l.StartsWith("DrawString \"建物2\" 27 222 "));
+		Assert.Contains(lines, l => l.StartsWith("DrawString \"1200両\""));
+		Assert.Single(GameView.Touches, t => t.Kind == 18 && t.Id == 16 && t.W == 16);
+		Assert.Contains(lines, l => l.StartsWith("DrawImage seb0 49 39 48 0 16 16 "));
+		// The last page has five buildings and one empty cell, which is still touched.
+		GameForm.FormPageNow = 2;
+		lines = Draw(1);
+		Assert.Equal(5, GameView.Touches.Count(t => t.Kind == MyFormBase.TYPE_TEST2 && t.W == 66));
+		Assert.Single(GameView.Touches, t => t.Kind == MyFormBase.TYPE_TEST2 && t.W == 64);
+	}
+
+	[Fact]
+	public void BuildingListSelectionFollowsTheCursorToAnotherRow(){
+		GameForm.ModeForm = 1;
+		for(int i = 0; i < 6; i++){
+			Bill(i, "建物" + i, 0);
+		}
+		Draw(1);
+		GameForm.StatusY = 1;
+		GameForm.StatusX = 1;
+		Draw(1);
+		Assert.Equal(3, subForm_.select_);
 	}
 }
