@@ -30,6 +30,9 @@ for(int i = 0; i < names.Length; i++){
 	GameForm.KentikuHX[i] = 60;
 	GameForm.KentikuHY[i] = 40;
 	GameForm.KentikuShort[i][1] = (short) (40 * i);
+	GameForm.KentikuKenkyuCost[i, 0] = 10 * i;
+	GameForm.KentikuKenkyuCost[i, 3] = 3 * i;
+	GameForm.KentikuKenkyuCost[i, 4] = 500 * (i + 1);
 	GameForm.List[i] = i;
 }
 GameForm.ListMax = names.Length;

@@ -44,6 +44,8 @@ namespace main{
 		public static int[] KentikuLevel = new int[KENTIKU_SIZE];
 		public static int[] KentikuTimeKenkyu = new int[KENTIKU_SIZE];
 		public static int[] KentikuHiyou = new int[KENTIKU_SIZE];
+		// Research costs of each building: the four point types, then funds.
+		public static int[,] KentikuKenkyuCost = new int[KENTIKU_SIZE, 5];
 		public static int KentikuMaxKenkyu = 120;
 
 		public static string[] KenkyuName = new string[4];
@@ -90,14 +92,31 @@ namespace main{
 			return KentikuHiyou[i];
 		}
 
+		/// <summary>
+		/// Building i's research cost in point type t, 0 to 3, or in funds, t = 4.
+		/// </summary>
 		public static int KenkyuCost(int a, int i, int t){
-			return 0;
+			return KentikuKenkyuCost[i, t];
 		}
 
+		/// <summary>
+		/// Draws a window w x h centred in the 240 x 240 game area, its title at the top in a font of
+		/// that size.
+		/// </summary>
 		public static void DrawWindow(Graphics g, int w, int h, int size, string title){
+			g.SetColor(247, 240, 222);
+			g.FillRect((240 - w) / 2, (240 - h) / 2, w, h);
+			g.SetColor(133, 103, 22);
+			g.DrawRect((240 - w) / 2, (240 - h) / 2, w, h);
+			g.SetColor(60, 40, MyFormBase.TYPE_TEST);
+			g.DrawString(new Font(size), title, 120, (240 - h) / 2 + 4, 2);
 		}
 
 		public static void DrawBox(Graphics g, int x1, int y1, int x2, int y2){
+			g.SetColor(255, 250, 240);
+			g.FillRect(x1, y1, x2 - x1, y2 - y1);
+			g.SetColor(172, 177, 25);
+			g.DrawRect(x1, y1, x2 - x1, y2 - y1);
 		}
 	}
 }

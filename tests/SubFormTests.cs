@@ -169,4 +169,55 @@ public class SubFormTests{
 		Draw(1);
 		Assert.Equal(3, subForm_.select_);
 	}
+
+	// Four buildings in the research list: 0 under research, 1 short of points, 2 of funds, 3 affordable.
+	void ResearchList(){
+		GameForm.ModeForm = 3;
+		for(int i = 0; i < 4; i++){
+			Bill(i, "建物" + i, 0);
+			GameForm.List[i] = i;
+		}
+		GameForm.ListMax = 4;
+		GameForm.Shikin = 500;
+		GameForm.KenkyuPoint[0] = 7;
+		GameForm.KentikuTimeKenkyu[0] = 60;
+		GameForm.KentikuKenkyuCost[1, 2] = 50;
+		GameForm.KentikuKenkyuCost[2, 4] = 900;
+		GameForm.KentikuKenkyuCost[3, 4] = 300;
+	}
+
+	[Fact]
+	public void ResearchBoxColoursEachRowByWhatItNeeds(){
+		ResearchList();
+		string[] lines = Draw(1);
+		Assert.Contains(lines, l => l.StartsWith("DrawString \"めやす箱 1/2\" 120 39 size=11 center "));
+		Assert.Contains("DrawString \"建物0\" 28 92 size=11 left rgb(30,30,255)", lines);
+		Assert.Contains("DrawString \"研究中 50%\" 210 92 size=11 right rgb(30,30,255)", lines);
+		Assert.Contains("DrawString \"建物1\" 28 108 size=11 left rgb(255,30,30)", lines);
+		Assert.Contains("DrawString \"建物2\" 28 124 size=11 left rgb(255,30,30)", lines);
+		Assert.Contains("DrawString \"建物3\" 28 140 size=11 left rgb(30,30,30)", lines);
+		Assert.Contains("DrawString \"300両\" 210 140 size=11 right rgb(30,30,30)", lines);
+		string[] status = new string[]{"研究ポイントが不足", "研究資金が足りません", "決定で研究します"};
+		for(int i = 0; i < 3; i++){
+			GameForm.StatusY = i + 1;
+			Assert.Contains(Draw(1), l => l.StartsWith("DrawString \"" + status[i] + "\" 120 198 "));
+		}
+		// Page 2: the point cost that can't be met in style 2, and the points owned.
+		GameForm.FormX = 1;
+		lines = Draw(1);
+		Assert.Contains(lines, l => l.StartsWith("DrawImage imgNum 164 111 45 20 9 10 "));
+		Assert.Contains(lines, l => l.StartsWith("DrawImage imgNum 117 199 63 0 9 10 "));
+	}
+
+	[Fact]
+	public void ResearchBoxRefusalSlidesInAndCountsDown(){
+		ResearchList();
+		GameForm.StatusY = 3;
+		GameForm.KenkyuNoTime = 40;
+		GameForm.KenkyuNoIndex = 4;
+		Assert.Contains(Draw(1), l => l.StartsWith("DrawString \"研究資金が足りません\" 112 206 "));
+		Assert.Equal(39, GameForm.KenkyuNoTime);
+		Assert.Contains(Draw(1), l => l.StartsWith("DrawString \"研究資金が足りません\" 112 201 "));
+		Assert.Equal(38, GameForm.KenkyuNoTime);
+	}
 }
