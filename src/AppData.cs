@@ -19,7 +19,7 @@ namespace apdat{
 
 		public class ResCom{
 			// seb[0]: the page arrows, square frames in a row.
-			public Image[] seb = new Image[]{new Image("seb0", 64, 16)};
+			public Image[] seb = new Image[]{new Image("seb0", 16)};
 		}
 	}
 }
