@@ -18,7 +18,7 @@ namespace form{
 		protected GameView view_;
 		protected Canvas canvas_;
 		protected AppData apdat_;
-		public int scrollValue_;
+		protected int scrollValue_;
 		public int select_;
 		protected int loopCounter_;
 
