@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using form;
 using bririlin.unity.surface;
 
 namespace main{
@@ -76,7 +75,7 @@ namespace main{
 				x -= 9 * s.Length;
 			}
 			for(int i = 0; i < s.Length; i++){
-				g.DrawImage(imgNum, x + 9 * i, y, 9 * (s[i] - '0'), MyFormBase.TYPE_TEST * style, 9, MyFormBase.TYPE_TEST);
+				g.DrawImage(imgNum, x + 9 * i, y, 9 * (s[i] - '0'), 10 * style, 9, 10);
 			}
 		}
 
@@ -108,7 +107,7 @@ namespace main{
 			g.FillRect((240 - w) / 2, (240 - h) / 2, w, h);
 			g.SetColor(133, 103, 22);
 			g.DrawRect((240 - w) / 2, (240 - h) / 2, w, h);
-			g.SetColor(60, 40, MyFormBase.TYPE_TEST);
+			g.SetColor(60, 40, 10);
 			g.DrawString(new Font(size), title, 120, (240 - h) / 2 + 4, 2);
 		}
 

@@ -5,12 +5,10 @@ using bririlin.unity.surface;
 
 namespace form{
 	/// <summary>
-	/// What every form of the game shares: its layout constants, the view, canvas and app data it
-	/// draws for, its scroll and selection state, and the text and menu helpers.
+	/// What every form of the game shares: the touch kinds of its lists, the view, canvas and app
+	/// data it draws for, its scroll and selection state, and the text and menu helpers.
 	/// </summary>
 	public abstract class MyFormBase{
-		public const int TITLE_HEIGHT = 16;
-		public const int TYPE_TEST = 10;
 		public const int TYPE_TEST2 = 11;
 		public const int TYPE_SAVE_MENU = 14;
 		const int MENU_WIDTH = 100;
@@ -67,7 +65,7 @@ namespace form{
 					g.SetColor(255, 177, 159);
 					g.FillRect(x + 2, y + 2 + 26 * i, MENU_WIDTH - 3, 25);
 				}
-				g.SetColor(60, 40, TYPE_TEST);
+				g.SetColor(60, 40, 10);
 				g.DrawString(items[i], x + 8, y + 2 + 26 * i + 18);
 			}
 		}

@@ -67,17 +67,17 @@ namespace form{
 				TSubMenuY = mmy + 26 * GameForm.MenuSubY - 1;
 				canvas_.SetLinearFilterEnable(apdat_.save_.ints[3] == 1);
 				for(int i = 0; i < menus.Length; i++){
-					g.DrawScaledImage(GameForm.imgMain, mmx + 4 + 3, mmy + 5 + 26 * i + 1, 16, 16, TITLE_HEIGHT * i, 54, TITLE_HEIGHT, TITLE_HEIGHT);
+					g.DrawScaledImage(GameForm.imgMain, mmx + 4 + 3, mmy + 5 + 26 * i + 1, 16, 16, 16 * i, 54, 16, 16);
 					if(GameForm.MenuSubY == i){
 						g.SetColor(242, 241, 239);
 					}else{
-						g.SetColor(60, 40, TYPE_TEST);
+						g.SetColor(60, 40, 10);
 					}
-					g.DrawString(LF("11,+14,,2"), menus[i], mmx + 5 + 23 - 18 + 6 + 13 + TYPE_TEST, mmy - 25 + 42 + 1 + 26 * i - TYPE_SAVE_MENU + 3);
+					g.DrawString(LF("11,+14,,2"), menus[i], mmx + 5 + 23 - 18 + 6 + 13 + 10, mmy - 25 + 42 + 1 + 26 * i - 14 + 3);
 					// MenuNew[i] == 1 marks a menu with new content and adds a badge beside its
 					// icon.
 					if(GameForm.MenuNew[i] == 1){
-						g.DrawImage(GameForm.imgMain, mmx + 23 - 18 - 3, mmy - 25 + 42 + 26 * i - TYPE_TEST2, 73, 157, 19, TYPE_TEST);
+						g.DrawImage(GameForm.imgMain, mmx + 23 - 18 - 3, mmy - 25 + 42 + 26 * i - 11, 73, 157, 19, 10);
 					}
 				}
 			}
@@ -101,10 +101,10 @@ namespace form{
 					g.DrawScaledImage(GameForm.imgInterface0, xx + 9, yy, 151, 20, 0, 26, 240, 20);
 					g.DrawImage(GameForm.imgDataIcon, xx + 9 + 6, yy + 3, 39, 73, 15, 15);
 					g.SetColor(30, 30, 30);
-					g.DrawString(LT("<0>研究", LT(GameForm.KentikuName[sg])), xx + 9 + 28, yy + TITLE_HEIGHT - TYPE_SAVE_MENU + 1);
+					g.DrawString(LT("<0>研究", LT(GameForm.KentikuName[sg])), xx + 9 + 28, yy + 16 - 14 + 1);
 					// Progress percent is time * 100 / KentikuMaxKenkyu with integer division,
 					// e.g. 37 * 100 / 120 = 30%.
-					g.DrawString(GameForm.KentikuTimeKenkyu[sg] * 100 / GameForm.KentikuMaxKenkyu + "%", xx + 162 - TYPE_TEST, yy + TITLE_HEIGHT - TYPE_SAVE_MENU + 1, 4);
+					g.DrawString(GameForm.KentikuTimeKenkyu[sg] * 100 / GameForm.KentikuMaxKenkyu + "%", xx + 162 - 10, yy + 16 - 14 + 1, 4);
 				}
 
 				// The status bar width is the game width clamped to at least 240 plus both side
@@ -112,15 +112,15 @@ namespace form{
 				// with MenuTime[0] like the command bar.
 				g.DrawScaledImage(GameForm.imgInterface0, view_.GetSideSoftWidth(), view_.GetGameHeight() - 21, AppData.ClampMin(view_.GetGameWidth(), 240 + view_.GetSideSoftWidth() * 2) - view_.GetSideSoftWidth() * 2, 21 * GameForm.MenuTime[0] / 3, 0, 25, 240, 21 * GameForm.MenuTime[0] / 3);
 				g.SetColor(60, 100, 200);
-				g.DrawString("総石高", view_.GetSideSoftWidth() + TYPE_TEST, view_.GetGameHeight() - 4 + 1 - TYPE_SAVE_MENU);
-				GameForm.DrawYen(g, view_.GetSideSoftWidth() + TYPE_TEST + 48 + (!Jp() ? 20 : 0), view_.GetGameHeight() - 4 - TYPE_TEST, GameForm.TownKokudaka, 0, 0, 3);
+				g.DrawString("総石高", view_.GetSideSoftWidth() + 10, view_.GetGameHeight() - 4 + 1 - 14);
+				GameForm.DrawYen(g, view_.GetSideSoftWidth() + 10 + 48 + (!Jp() ? 20 : 0), view_.GetGameHeight() - 4 - 10, GameForm.TownKokudaka, 0, 0, 3);
 				g.SetColor(60, 100, 200);
-				g.DrawString("全国ﾗﾝｷﾝｸﾞ", view_.GetGameWidth() - view_.GetSideSoftWidth() - 100, view_.GetGameHeight() - 4 + 1 - TYPE_SAVE_MENU);
+				g.DrawString("全国ﾗﾝｷﾝｸﾞ", view_.GetGameWidth() - view_.GetSideSoftWidth() - 100, view_.GetGameHeight() - 4 + 1 - 14);
 				// Ranks above 100 show "--" in place of a number.
 				if(GameForm.TownRank[0] <= 100){
-					g.DrawString(LT("<0>位", GameForm.TownRank[0]), view_.GetGameWidth() - view_.GetSideSoftWidth() - TYPE_TEST, view_.GetGameHeight() - 4 + 1 - TYPE_SAVE_MENU, 4);
+					g.DrawString(LT("<0>位", GameForm.TownRank[0]), view_.GetGameWidth() - view_.GetSideSoftWidth() - 10, view_.GetGameHeight() - 4 + 1 - 14, 4);
 				}else{
-					g.DrawString(LT("--位"), view_.GetGameWidth() - view_.GetSideSoftWidth() - TYPE_TEST, view_.GetGameHeight() - 4 + 1 - TYPE_SAVE_MENU, 4);
+					g.DrawString(LT("--位"), view_.GetGameWidth() - view_.GetSideSoftWidth() - 10, view_.GetGameHeight() - 4 + 1 - 14, 4);
 				}
 				if(GameForm.ModeForm == 0){
 					int xx = view_.GetGameWidth() - 240 - view_.GetSideSoftWidth() + 78;
@@ -129,10 +129,10 @@ namespace form{
 					// Four research point totals in a 2 x 2 grid: column i % 2 at a 78-pixel step,
 					// row i / 2 at a 21-pixel step.
 					for(int i = 0; i < 4; i++){
-						g.DrawImage(GameForm.imgDataIcon, xx + 6 + 78 * (i % 2), yy + 4 + 21 * (i / 2), TITLE_HEIGHT * i, 17, TITLE_HEIGHT, 15);
+						g.DrawImage(GameForm.imgDataIcon, xx + 6 + 78 * (i % 2), yy + 4 + 21 * (i / 2), 16 * i, 17, 16, 15);
 						g.SetColor(51, 26, 89);
-						g.DrawString(LF("11,-1,+1"), GameForm.KenkyuName[i], xx + 25 + 78 * (i % 2), yy + 17 + 21 * (i / 2) - TYPE_SAVE_MENU);
-						GameForm.DrawYen(g, xx + 74 + 78 * (i % 2), yy + 17 + 21 * (i / 2) - TYPE_TEST, GameForm.KenkyuPoint[i], 0, 1, 1);
+						g.DrawString(LF("11,-1,+1"), GameForm.KenkyuName[i], xx + 25 + 78 * (i % 2), yy + 17 + 21 * (i / 2) - 14);
+						GameForm.DrawYen(g, xx + 74 + 78 * (i % 2), yy + 17 + 21 * (i / 2) - 10, GameForm.KenkyuPoint[i], 0, 1, 1);
 					}
 				}
 				g.SetOrigin(ox, oy);
@@ -148,7 +148,7 @@ namespace form{
 				if(GameForm.ModeForm == 0){
 					// The cursor arrow moves one pixel every 6 frames of KeyAnimeT, taking
 					// (KeyAnimeT / 6) % 2 as 0 or 1.
-					g.DrawImage(GameForm.imgMain, mmx + 3 + 40 + (GameForm.KeyAnimeT / 6) % 2 + 29, mmy + 8 + 26 * GameForm.MenuSubY, 66, 0, TITLE_HEIGHT, TYPE_TEST);
+					g.DrawImage(GameForm.imgMain, mmx + 3 + 40 + (GameForm.KeyAnimeT / 6) % 2 + 29, mmy + 8 + 26 * GameForm.MenuSubY, 66, 0, 16, 10);
 				}
 				g.SetOrigin(ox, oy);
 			}
@@ -212,7 +212,7 @@ namespace form{
 					if(GameForm.ListMax > GameForm.FormPageNow * 2 + i1){
 						// The touch id packs 2 in the upper 16 bits and the on-screen index
 						// scrollValue_ * 2 + i1 in the lower bits.
-						GameView.AddTouch(g, TYPE_TEST2, mmx + 5 + (mw + 5) * (i1 % 2) - 1, mmy - 24 + 49 + (mh + 4) * (i1 / 2) - 1, mw + 2, mh + 2, 2 << 16 | scrollValue_ * 2 + i1, TouchOption.Create(TITLE_HEIGHT).Margin(0, 0, 0, 0));
+						GameView.AddTouch(g, TYPE_TEST2, mmx + 5 + (mw + 5) * (i1 % 2) - 1, mmy - 24 + 49 + (mh + 4) * (i1 / 2) - 1, mw + 2, mh + 2, 2 << 16 | scrollValue_ * 2 + i1, TouchOption.Create(16).Margin(0, 0, 0, 0));
 						// The clip keeps the building preview inside the cell while it grows with
 						// MenuTime[1].
 						g.SetClip(mmx + 5 + (mw + 5) * (i1 % 2), mmy - 24 + 49 + (mh + 4) * (i1 / 2), mw * GameForm.MenuTime[1] / 3, mh * GameForm.MenuTime[1] / 3);
@@ -221,10 +221,10 @@ namespace form{
 							// at KentikuPointIndex[24] in place of their own, with an extra
 							// overlay on top.
 							if(GameForm.KentikuPoint[GameForm.List[GameForm.FormPageNow * 2 + i1]] == 47){
-								GameForm.DrawBillSample(g, mmx + 5 + (mw + 5) * (i1 % 2) + 2 - GameForm.KentikuZX[(int) (GameForm.KentikuPointIndex[24])], mmy - 24 + 49 + (mh + 4) * (i1 / 2) + TYPE_SAVE_MENU + 8 - GameForm.KentikuZY[(int) (GameForm.KentikuPointIndex[24])], (int) (GameForm.KentikuPointIndex[24]));
-								g.DrawImage(GameForm.imgMain, mmx + 5 + (mw + 5) * (i1 % 2) + 8, mmy - 24 + 49 + (mh + 4) * (i1 / 2) + TYPE_SAVE_MENU + 15 + 3, 0, 70, 43, 21);
+								GameForm.DrawBillSample(g, mmx + 5 + (mw + 5) * (i1 % 2) + 2 - GameForm.KentikuZX[(int) (GameForm.KentikuPointIndex[24])], mmy - 24 + 49 + (mh + 4) * (i1 / 2) + 14 + 8 - GameForm.KentikuZY[(int) (GameForm.KentikuPointIndex[24])], (int) (GameForm.KentikuPointIndex[24]));
+								g.DrawImage(GameForm.imgMain, mmx + 5 + (mw + 5) * (i1 % 2) + 8, mmy - 24 + 49 + (mh + 4) * (i1 / 2) + 14 + 15 + 3, 0, 70, 43, 21);
 							}else{
-								GameForm.DrawBillSample(g, mmx + 5 + (mw + 5) * (i1 % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + i1]], mmy - 24 + 49 + (mh + 4) * (i1 / 2) + TYPE_SAVE_MENU + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + i1]], GameForm.List[GameForm.FormPageNow * 2 + i1]);
+								GameForm.DrawBillSample(g, mmx + 5 + (mw + 5) * (i1 % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + i1]], mmy - 24 + 49 + (mh + 4) * (i1 / 2) + 14 + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + i1]], GameForm.List[GameForm.FormPageNow * 2 + i1]);
 							}
 						}else if(GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + i1]] == -2){
 							// Negative graph codes pick special images such as roads or seasonal
@@ -242,7 +242,7 @@ namespace form{
 							g.DrawImage(GameForm.imgBill[30], mmx + 7 + (mw + 5) * (i1 % 2), mmy - 24 + 49 + (mh + 4) * (i1 / 2) + 48 - 2 - 30 - 8, 180, 0, 60, 37);
 						}else{
 							g.SetColor(21, 26, 59);
-							g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + i1]], mmx + 6 + (mw + 5) * (i1 % 2) + 6, mmy - 24 + 48 + (mh + 4) * (i1 / 2) + 30 - TYPE_SAVE_MENU);
+							g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + i1]], mmx + 6 + (mw + 5) * (i1 % 2) + 6, mmy - 24 + 48 + (mh + 4) * (i1 / 2) + 30 - 14);
 						}
 
 						if(GameForm.KentikuBillMax[GameForm.List[GameForm.FormPageNow * 2 + i1]] >= 0){
@@ -250,13 +250,13 @@ namespace form{
 							// listed for its KentikuPoint; it is drawn only when the cap is not
 							// negative.
 							int fg = GameForm.KentikuBillMax[GameForm.List[GameForm.FormPageNow * 2 + i1]] - GameForm.KaishaPListMax[GameForm.KentikuPoint[GameForm.List[GameForm.FormPageNow * 2 + i1]]];
-							g.DrawImage(GameForm.imgNum, mmx + 7 + (mw + 5) * (i1 % 2) + 59 - 4 - 20, mmy - 24 + 49 + (mh + 4) * (i1 / 2) + 5 + 34 - 2, 108, 0, 9, TYPE_TEST);
+							g.DrawImage(GameForm.imgNum, mmx + 7 + (mw + 5) * (i1 % 2) + 59 - 4 - 20, mmy - 24 + 49 + (mh + 4) * (i1 / 2) + 5 + 34 - 2, 108, 0, 9, 10);
 							GameForm.DrawYen(g, mmx + 7 + (mw + 5) * (i1 % 2) + 59, mmy - 24 + 49 + (mh + 4) * (i1 / 2) + 5 + 34 - 2, fg, 0, 1, 0);
 						}
 						// The blinking marker toggles every 15 frames; it appears only when the
 						// mode is 2 or more and the count for that point is zero.
 						if(GameForm.KentikuMode[GameForm.List[GameForm.FormPageNow * 2 + i1]] >= 2 && GameForm.KaishaPListMax[GameForm.KentikuPoint[GameForm.List[GameForm.FormPageNow * 2 + i1]]] == 0){
-							g.DrawImage(GameForm.imgMain, mmx + 6 + (mw + 5) * (i1 % 2) + 2, mmy + (mh + 4) * (i1 / 2) + 26, 23 * ((GameForm.KeyAnimeT / 15) % 2), TYPE_TEST, 23, TYPE_SAVE_MENU);
+							g.DrawImage(GameForm.imgMain, mmx + 6 + (mw + 5) * (i1 % 2) + 2, mmy + (mh + 4) * (i1 / 2) + 26, 23 * ((GameForm.KeyAnimeT / 15) % 2), 10, 23, 14);
 						}
 						g.ClearClip();
 					}else{
@@ -284,25 +284,25 @@ namespace form{
 					GameView.AddTouch(g, 3, mmx + 1 + 49 * i, mmy + 1, 49, 20, 5 << 16 | i, TouchOption.Create().Margin(2, 2, 30, 0));
 				}
 
-				g.SetColor(61, 40, TYPE_TEST);
+				g.SetColor(61, 40, 10);
 				if(GameForm.FormX == 0){
 					g.SetColor(242, 241, 239);
 				}
-				g.DrawString(LF("11,,+1"), "環境", mmx + 13, mmy - 24 + 41 - TYPE_SAVE_MENU);
-				g.SetColor(61, 40, TYPE_TEST);
+				g.DrawString(LF("11,,+1"), "環境", mmx + 13, mmy - 24 + 41 - 14);
+				g.SetColor(61, 40, 10);
 				if(GameForm.FormX == 1){
 					g.SetColor(242, 241, 239);
 				}
-				g.DrawString(LF("11,,+1"), "生活", mmx + 13 + 48, mmy - 24 + 41 - TYPE_SAVE_MENU);
-				g.SetColor(61, 40, TYPE_TEST);
+				g.DrawString(LF("11,,+1"), "生活", mmx + 13 + 48, mmy - 24 + 41 - 14);
+				g.SetColor(61, 40, 10);
 				if(GameForm.FormX == 2){
 					g.SetColor(242, 241, 239);
 				}
-				g.DrawString(LF("11,,+1"), "施設", mmx + 13 + 96, mmy - 24 + 41 - TYPE_SAVE_MENU);
+				g.DrawString(LF("11,,+1"), "施設", mmx + 13 + 96, mmy - 24 + 41 - 14);
 				// The two page arrows bob outward by 0..3 pixels on a 20-frame cycle of
 				// loopCounter_.
-				GameView.AddTouch(g, 18, mmx - 1 - (loopCounter_ % 20) / 5, mmy + TYPE_TEST, apdat_.resCom_.seb[0], 3, TITLE_HEIGHT, TouchOption.Create().Margin(20, 5, 20, 5));
-				GameView.AddTouch(g, 18, mmx - 1 + 147 + (loopCounter_ % 20) / 5, mmy + TYPE_TEST, apdat_.resCom_.seb[0], 1, 18, TouchOption.Create().Margin(5, 20, 20, 5));
+				GameView.AddTouch(g, 18, mmx - 1 - (loopCounter_ % 20) / 5, mmy + 10, apdat_.resCom_.seb[0], 3, 16, TouchOption.Create().Margin(20, 5, 20, 5));
+				GameView.AddTouch(g, 18, mmx - 1 + 147 + (loopCounter_ % 20) / 5, mmy + 10, apdat_.resCom_.seb[0], 1, 18, TouchOption.Create().Margin(5, 20, 20, 5));
 
 				ox = g.GetOriginX();
 				oy = g.GetOriginY();
@@ -315,13 +315,13 @@ namespace form{
 					// it is taken from a strip indexed by that value; larger values shift the name
 					// left and show no icon.
 					if(GameForm.KentikuAisyo[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]] <= 5){
-						g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]], view_.GetSideSoftWidth() + 6 + 21, view_.GetGameHeight() - 17 + 13 - TYPE_SAVE_MENU);
+						g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]], view_.GetSideSoftWidth() + 6 + 21, view_.GetGameHeight() - 17 + 13 - 14);
 						g.DrawImage(GameForm.imgMain, view_.GetSideSoftWidth() + 8, view_.GetGameHeight() - 4 - 14 + 1, 131 + 15 * GameForm.KentikuAisyo[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]], 70, 15, 15);
 					}else{
-						g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]], view_.GetSideSoftWidth() + 8 + 4, view_.GetGameHeight() - 17 + 13 - TYPE_SAVE_MENU);
+						g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]], view_.GetSideSoftWidth() + 8 + 4, view_.GetGameHeight() - 17 + 13 - 14);
 					}
 					if(GameForm.KentikuHiyou_(GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]) > 0){
-						g.DrawString(YEN("両", GameForm.KentikuHiyou_(GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX])), view_.GetGameWidth() - view_.GetSideSoftWidth() - 8 - 4, view_.GetGameHeight() - 17 + 13 - TYPE_SAVE_MENU, 4);
+						g.DrawString(YEN("両", GameForm.KentikuHiyou_(GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX])), view_.GetGameWidth() - view_.GetSideSoftWidth() - 8 - 4, view_.GetGameHeight() - 17 + 13 - 14, 4);
 					}
 				}
 				g.SetOrigin(ox, oy);
@@ -334,16 +334,16 @@ namespace form{
 				g.FillRect(mmx + (mw * 2 + 13) + 3, mmy - 24 + 46 + 1, 1, mh * 3 + 13);
 				g.SetColor(36, 18, 0);
 				g.FillRect(mmx + (mw * 2 + 13), mmy - 24 + 46 + 2, 3, 1);
-				g.FillRect(mmx + (mw * 2 + 13) + 1, mmy - 24 + 46 + 2, 1, mh * 3 + TYPE_TEST2);
-				g.FillRect(mmx + (mw * 2 + 13), mmy - 24 + 46 + 1 + (mh * 3 + TYPE_TEST2), 3, 1);
+				g.FillRect(mmx + (mw * 2 + 13) + 1, mmy - 24 + 46 + 2, 1, mh * 3 + 11);
+				g.FillRect(mmx + (mw * 2 + 13), mmy - 24 + 46 + 1 + (mh * 3 + 11), 3, 1);
 
 				g.SetColor(150, 71, 0);
 				// The scrollbar thumb is the track split into FormPageMax + 1 slots, so a list
 				// with no extra pages fills the whole track; the +1 also keeps the division from
 				// ever being by zero.
-				g.FillRect(mmx + (mw * 2 + 13), mmy - 24 + 46 + 2 + GameForm.FormPageNow * (mh * 3 + TYPE_TEST2) / (GameForm.FormPageMax + 1), 3, (mh * 3 + TYPE_TEST2) / (GameForm.FormPageMax + 1));
+				g.FillRect(mmx + (mw * 2 + 13), mmy - 24 + 46 + 2 + GameForm.FormPageNow * (mh * 3 + 11) / (GameForm.FormPageMax + 1), 3, (mh * 3 + 11) / (GameForm.FormPageMax + 1));
 				g.SetColor(211, 86, 0);
-				g.FillRect(mmx + (mw * 2 + 13) + 1, mmy - 24 + 46 + 2 + GameForm.FormPageNow * (mh * 3 + TYPE_TEST2) / (GameForm.FormPageMax + 1) + 1, 1, (mh * 3 + TYPE_TEST2) / (GameForm.FormPageMax + 1) - 2);
+				g.FillRect(mmx + (mw * 2 + 13) + 1, mmy - 24 + 46 + 2 + GameForm.FormPageNow * (mh * 3 + 11) / (GameForm.FormPageMax + 1) + 1, 1, (mh * 3 + 11) / (GameForm.FormPageMax + 1) - 2);
 
 				// Syncs scrollValue_ and select_ with the page and cursor whenever the page or the
 				// cursor row has changed.
@@ -351,17 +351,17 @@ namespace form{
 					scrollValue_ = GameForm.FormPageNow;
 					select_ = GameForm.StatusY * 2 + scrollValue_ * 2 + GameForm.StatusX;
 				}
-				GameView.AddTouch(g, 14, mmx + (mw * 2 + 13), mmy - 24 + 46 + 1, 5, mh * 3 + 13, 4 << 16, TouchOption.Create(GameForm.FormPageMax + 3, 3, 2 << 16).Flag(2));
+				GameView.AddTouch(g, TYPE_SAVE_MENU, mmx + (mw * 2 + 13), mmy - 24 + 46 + 1, 5, mh * 3 + 13, 4 << 16, TouchOption.Create(GameForm.FormPageMax + 3, 3, 2 << 16).Flag(2));
 				if(GameForm.FormY == 0){
-					g.DrawImage(GameForm.imgMain, mmx + 2 + 40 + 45 * GameForm.FormX + (GameForm.KeyAnimeT / 5) % 3, mmy - 24 + 20 + TYPE_SAVE_MENU, 66, 0, TITLE_HEIGHT, TYPE_TEST);
+					g.DrawImage(GameForm.imgMain, mmx + 2 + 40 + 45 * GameForm.FormX + (GameForm.KeyAnimeT / 5) % 3, mmy - 24 + 20 + 14, 66, 0, 16, 10);
 				}else{
-					g.DrawImage(GameForm.imgMain, mmx - 64 + 122 + 65 * GameForm.StatusX + (GameForm.KeyAnimeT / 5) % 3, mmy - 24 + 80 + (mh + 4) * GameForm.StatusY, 66, 0, TITLE_HEIGHT, TYPE_TEST);
+					g.DrawImage(GameForm.imgMain, mmx - 64 + 122 + 65 * GameForm.StatusX + (GameForm.KeyAnimeT / 5) % 3, mmy - 24 + 80 + (mh + 4) * GameForm.StatusY, 66, 0, 16, 10);
 				}
 			}
 			if(GameForm.ModeForm == 3){
-				GameForm.DrawWindow(g, 220, 170, TYPE_TEST2, LT("めやす箱") + " " + (GameForm.FormX + 1) + "/2");
+				GameForm.DrawWindow(g, 220, 170, 11, LT("めやす箱") + " " + (GameForm.FormX + 1) + "/2");
 				GameForm.DrawBox(g, 17, 85, 219, 195);
-				GameView.AddTouch(g, 1, 24 - (GameForm.KeyAnimeT / 4) % 3, 53, apdat_.resCom_.seb[0], 3, TITLE_HEIGHT);
+				GameView.AddTouch(g, 1, 24 - (GameForm.KeyAnimeT / 4) % 3, 53, apdat_.resCom_.seb[0], 3, 16);
 				GameView.AddTouch(g, 1, 214 + (GameForm.KeyAnimeT / 4) % 3, 53, apdat_.resCom_.seb[0], 1, 18);
 
 				// Same sync for the research list, but here scrolling moves one row at a time, so
@@ -380,7 +380,7 @@ namespace form{
 				}else{
 					g.DrawString(LF("11,-2,+1"), "必要ﾎﾟｲﾝﾄ", 28, 70);
 					for(int i = 0; i < 4; i++){
-						g.DrawImage(GameForm.imgDataIcon, 110 + i * 28, 69, TITLE_HEIGHT * i, 17, TITLE_HEIGHT, 15);
+						g.DrawImage(GameForm.imgDataIcon, 110 + i * 28, 69, 16 * i, 17, 16, 15);
 					}
 				}
 				// KenkyuNoTime counts down once per drawn frame and shows the refusal message. gt
@@ -398,16 +398,16 @@ namespace form{
 					// refusal reason.
 					if(GameForm.KentikuTimeKenkyu[GameForm.List[GameForm.FormY + GameForm.StatusY]] > 0){
 						g.SetColor(30, 30, 255);
-						g.DrawString("現在研究を進めています", 120, 210 + gt - TYPE_SAVE_MENU, 2);
+						g.DrawString("現在研究を進めています", 120, 210 + gt - 14, 2);
 					}else{
 						// KenkyuNoIndex 0 to 3 names the missing point type, 4 means funds and 5
 						// means already researching.
 						if(GameForm.KenkyuNoIndex < 4){
-							g.DrawString(LT("<0>ポイントが足りません", GameForm.KenkyuName[GameForm.KenkyuNoIndex]), 112, 210 + gt - TYPE_SAVE_MENU, 2);
+							g.DrawString(LT("<0>ポイントが足りません", GameForm.KenkyuName[GameForm.KenkyuNoIndex]), 112, 210 + gt - 14, 2);
 						}else if(GameForm.KenkyuNoIndex == 4){
-							g.DrawString("研究資金が足りません", 112, 210 + gt - TYPE_SAVE_MENU, 2);
+							g.DrawString("研究資金が足りません", 112, 210 + gt - 14, 2);
 						}else if(GameForm.KenkyuNoIndex == 5){
-							g.DrawString("既に研究中です", 112, 210 + gt - TYPE_SAVE_MENU, 2);
+							g.DrawString("既に研究中です", 112, 210 + gt - 14, 2);
 						}
 					}
 					g.ClearClip();
@@ -448,11 +448,11 @@ namespace form{
 				}
 
 				g.SetColor(255, 177, 159);
-				g.FillRect(24, 106 + TITLE_HEIGHT * GameForm.StatusY - 13, 189, 14);
-				g.DrawImage(GameForm.imgMain, 213 - (GameForm.KeyAnimeT / 5) % 3, 106 + TITLE_HEIGHT * GameForm.StatusY - 13 + 2, 66, 0, TITLE_HEIGHT, TYPE_TEST);
+				g.FillRect(24, 106 + 16 * GameForm.StatusY - 13, 189, 14);
+				g.DrawImage(GameForm.imgMain, 213 - (GameForm.KeyAnimeT / 5) % 3, 106 + 16 * GameForm.StatusY - 13 + 2, 66, 0, 16, 10);
 				for(int i1 = 0; i1 < 6; i1++){
 					if(GameForm.FormY + i1 < GameForm.ListMax){
-						GameView.AddTouch(g, TYPE_TEST2, 24, 106 + TITLE_HEIGHT * i1 - 13 - 1, 189, TITLE_HEIGHT, 2 << 16 | scrollValue_ + i1, TouchOption.Create().Margin(20, 20, 0, 0));
+						GameView.AddTouch(g, TYPE_TEST2, 24, 106 + 16 * i1 - 13 - 1, 189, 16, 2 << 16 | scrollValue_ + i1, TouchOption.Create().Margin(20, 20, 0, 0));
 						int rs = -1;
 						for(int i = 0; i < 4; i++){
 							if(GameForm.KenkyuPoint[i] < GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + i1], i)){
@@ -471,22 +471,22 @@ namespace form{
 						}else{
 							g.SetColor(255, 30, 30);
 						}
-						g.DrawString(LF("11,-2,+1"), GameForm.KentikuName[GameForm.List[GameForm.FormY + i1]], 28, (106 + TITLE_HEIGHT * i1 - TYPE_SAVE_MENU));
+						g.DrawString(LF("11,-2,+1"), GameForm.KentikuName[GameForm.List[GameForm.FormY + i1]], 28, (106 + 16 * i1 - 14));
 						if(GameForm.FormX == 0){
 							if(GameForm.KentikuTimeKenkyu[GameForm.List[GameForm.FormY + i1]] > 0){
 								g.SetColor(30, 30, 255);
 							}else{
 								g.SetColor(30, 30, 30);
 							}
-							g.DrawString(LF("11,,+1"), LT("Lv.<0>", GameForm.KentikuLevel[GameForm.List[GameForm.FormY + i1]]), 120, (106 + TITLE_HEIGHT * i1 - TYPE_SAVE_MENU));
+							g.DrawString(LF("11,,+1"), LT("Lv.<0>", GameForm.KentikuLevel[GameForm.List[GameForm.FormY + i1]]), 120, (106 + 16 * i1 - 14));
 							if(GameForm.KentikuTimeKenkyu[GameForm.List[GameForm.FormY + i1]] > 0){
 								g.SetColor(30, 30, 255);
 								// Percent uses the same integer scale as the banner above, time *
 								// 100 / KentikuMaxKenkyu.
-								g.DrawString(LF("11,,+1"), LT("研究中 <0>%", GameForm.KentikuTimeKenkyu[GameForm.List[GameForm.FormY + i1]] * 100 / GameForm.KentikuMaxKenkyu), 210, (106 + TITLE_HEIGHT * i1 - TYPE_SAVE_MENU), 4);
+								g.DrawString(LF("11,,+1"), LT("研究中 <0>%", GameForm.KentikuTimeKenkyu[GameForm.List[GameForm.FormY + i1]] * 100 / GameForm.KentikuMaxKenkyu), 210, (106 + 16 * i1 - 14), 4);
 							}else{
 								g.SetColor(30, 30, 30);
-								g.DrawString(LF("11,,+1"), YEN("両", GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + i1], 4)), 210, (106 + TITLE_HEIGHT * i1 - TYPE_SAVE_MENU), 4);
+								g.DrawString(LF("11,,+1"), YEN("両", GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + i1], 4)), 210, (106 + 16 * i1 - 14), 4);
 							}
 						}else{
 							for(int i = 0; i < 4; i++){
@@ -494,9 +494,9 @@ namespace form{
 								// cannot yet afford use the extra style argument 2.
 								if(GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + i1], i) > 0){
 									if(GameForm.KenkyuPoint[i] >= GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + i1], i)){
-										GameForm.DrawYen(g, 128 + i * 28 - 2, (106 + TITLE_HEIGHT * i1 - TYPE_TEST2), GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + i1], i), 0, 1);
+										GameForm.DrawYen(g, 128 + i * 28 - 2, (106 + 16 * i1 - 11), GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + i1], i), 0, 1);
 									}else{
-										GameForm.DrawYen(g, 128 + i * 28 - 2, (106 + TITLE_HEIGHT * i1 - TYPE_TEST2), GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + i1], i), 0, 1, 2);
+										GameForm.DrawYen(g, 128 + i * 28 - 2, (106 + 16 * i1 - 11), GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + i1], i), 0, 1, 2);
 									}
 								}
 							}
