@@ -221,7 +221,7 @@ namespace form{
 							// at KentikuPointIndex[24] in place of their own, with an extra
 							// overlay on top.
 							if(GameForm.KentikuPoint[GameForm.List[GameForm.FormPageNow * 2 + i1]] == 47){
-								GameForm.DrawBillSample(g, mmx + 5 + (mw + 5) * (i1 % 2) + 2 - GameForm.KentikuZX[(int) (GameForm.KentikuPointIndex[24])], mmy - 24 + 49 + (mh + 4) * (i1 / 2) + 14 + 8 - GameForm.KentikuZY[(int) (GameForm.KentikuPointIndex[24])], (int) (GameForm.KentikuPointIndex[24]));
+								GameForm.DrawBillSample(g, mmx + 5 + (mw + 5) * (i1 % 2) + 2 - GameForm.KentikuZX[GameForm.KentikuPointIndex[24]], mmy - 24 + 49 + (mh + 4) * (i1 / 2) + 14 + 8 - GameForm.KentikuZY[GameForm.KentikuPointIndex[24]], GameForm.KentikuPointIndex[24]);
 								g.DrawImage(GameForm.imgMain, mmx + 5 + (mw + 5) * (i1 % 2) + 8, mmy - 24 + 49 + (mh + 4) * (i1 / 2) + 14 + 15 + 3, 0, 70, 43, 21);
 							}else{
 								GameForm.DrawBillSample(g, mmx + 5 + (mw + 5) * (i1 % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + i1]], mmy - 24 + 49 + (mh + 4) * (i1 / 2) + 14 + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + i1]], GameForm.List[GameForm.FormPageNow * 2 + i1]);
@@ -233,11 +233,11 @@ namespace form{
 						}else if(GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + i1]] == -3){
 							g.DrawImage(GameForm.imgRoad[1], mmx + 7 + (mw + 5) * (i1 % 2), mmy - 24 + 49 + (mh + 4) * (i1 / 2) + 48 - 2 - 30, 60, 0, 60, 29);
 						}else if(GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + i1]] == -12){
-							g.DrawImage(GameForm.imgSeason, mmx + 7 + (mw + 5) * (i1 % 2), mmy - 24 + 49 + (mh + 4) * (i1 / 2) + 48 - 2 - GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + i1]], (int) (GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + i1]][0]), (int) (GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + i1]][1]), GameForm.KentikuHX[GameForm.List[GameForm.FormPageNow * 2 + i1]], GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + i1]]);
+							g.DrawImage(GameForm.imgSeason, mmx + 7 + (mw + 5) * (i1 % 2), mmy - 24 + 49 + (mh + 4) * (i1 / 2) + 48 - 2 - GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + i1]], GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + i1]][0], GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + i1]][1], GameForm.KentikuHX[GameForm.List[GameForm.FormPageNow * 2 + i1]], GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + i1]]);
 						}else if(GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + i1]] == -13){
-							g.DrawImage(GameForm.imgBill[13], mmx + 7 + (mw + 5) * (i1 % 2), mmy - 24 + 49 + (mh + 4) * (i1 / 2) + 48 - 2 - GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + i1]], (int) (GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + i1]][0]), (int) (GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + i1]][1]), GameForm.KentikuHX[GameForm.List[GameForm.FormPageNow * 2 + i1]], GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + i1]]);
+							g.DrawImage(GameForm.imgBill[13], mmx + 7 + (mw + 5) * (i1 % 2), mmy - 24 + 49 + (mh + 4) * (i1 / 2) + 48 - 2 - GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + i1]], GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + i1]][0], GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + i1]][1], GameForm.KentikuHX[GameForm.List[GameForm.FormPageNow * 2 + i1]], GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + i1]]);
 						}else if(GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + i1]] == -14){
-							g.DrawImage(GameForm.imgSeasonB, mmx + 7 + (mw + 5) * (i1 % 2), mmy - 24 + 49 + (mh + 4) * (i1 / 2) + 48 - 2 - GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + i1]], (int) (GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + i1]][0]), (int) (GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + i1]][1]), GameForm.KentikuHX[GameForm.List[GameForm.FormPageNow * 2 + i1]], GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + i1]]);
+							g.DrawImage(GameForm.imgSeasonB, mmx + 7 + (mw + 5) * (i1 % 2), mmy - 24 + 49 + (mh + 4) * (i1 / 2) + 48 - 2 - GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + i1]], GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + i1]][0], GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + i1]][1], GameForm.KentikuHX[GameForm.List[GameForm.FormPageNow * 2 + i1]], GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + i1]]);
 						}else if(GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + i1]] == -18){
 							g.DrawImage(GameForm.imgBill[30], mmx + 7 + (mw + 5) * (i1 % 2), mmy - 24 + 49 + (mh + 4) * (i1 / 2) + 48 - 2 - 30 - 8, 180, 0, 60, 37);
 						}else{
@@ -471,22 +471,22 @@ namespace form{
 						}else{
 							g.SetColor(255, 30, 30);
 						}
-						g.DrawString(LF("11,-2,+1"), GameForm.KentikuName[GameForm.List[GameForm.FormY + i1]], 28, (106 + 16 * i1 - 14));
+						g.DrawString(LF("11,-2,+1"), GameForm.KentikuName[GameForm.List[GameForm.FormY + i1]], 28, 106 + 16 * i1 - 14);
 						if(GameForm.FormX == 0){
 							if(GameForm.KentikuTimeKenkyu[GameForm.List[GameForm.FormY + i1]] > 0){
 								g.SetColor(30, 30, 255);
 							}else{
 								g.SetColor(30, 30, 30);
 							}
-							g.DrawString(LF("11,,+1"), LT("Lv.<0>", GameForm.KentikuLevel[GameForm.List[GameForm.FormY + i1]]), 120, (106 + 16 * i1 - 14));
+							g.DrawString(LF("11,,+1"), LT("Lv.<0>", GameForm.KentikuLevel[GameForm.List[GameForm.FormY + i1]]), 120, 106 + 16 * i1 - 14);
 							if(GameForm.KentikuTimeKenkyu[GameForm.List[GameForm.FormY + i1]] > 0){
 								g.SetColor(30, 30, 255);
 								// Percent uses the same integer scale as the banner above, time *
 								// 100 / KentikuMaxKenkyu.
-								g.DrawString(LF("11,,+1"), LT("研究中 <0>%", GameForm.KentikuTimeKenkyu[GameForm.List[GameForm.FormY + i1]] * 100 / GameForm.KentikuMaxKenkyu), 210, (106 + 16 * i1 - 14), 4);
+								g.DrawString(LF("11,,+1"), LT("研究中 <0>%", GameForm.KentikuTimeKenkyu[GameForm.List[GameForm.FormY + i1]] * 100 / GameForm.KentikuMaxKenkyu), 210, 106 + 16 * i1 - 14, 4);
 							}else{
 								g.SetColor(30, 30, 30);
-								g.DrawString(LF("11,,+1"), YEN("両", GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + i1], 4)), 210, (106 + 16 * i1 - 14), 4);
+								g.DrawString(LF("11,,+1"), YEN("両", GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + i1], 4)), 210, 106 + 16 * i1 - 14, 4);
 							}
 						}else{
 							for(int i = 0; i < 4; i++){
@@ -494,9 +494,9 @@ namespace form{
 								// cannot yet afford use the extra style argument 2.
 								if(GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + i1], i) > 0){
 									if(GameForm.KenkyuPoint[i] >= GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + i1], i)){
-										GameForm.DrawYen(g, 128 + i * 28 - 2, (106 + 16 * i1 - 11), GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + i1], i), 0, 1);
+										GameForm.DrawYen(g, 128 + i * 28 - 2, 106 + 16 * i1 - 11, GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + i1], i), 0, 1);
 									}else{
-										GameForm.DrawYen(g, 128 + i * 28 - 2, (106 + 16 * i1 - 11), GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + i1], i), 0, 1, 2);
+										GameForm.DrawYen(g, 128 + i * 28 - 2, 106 + 16 * i1 - 11, GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + i1], i), 0, 1, 2);
 									}
 								}
 							}
